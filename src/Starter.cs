@@ -48,14 +48,13 @@ namespace ObtaNo
                         // Each error adds a line: code, line number and message, separated by ^&*.
                         _errors += string.Format("\n{0}{1}{2}{3}{4}", compil.ErrorNumber, _uniSimbol, compil.Line, _uniSimbol, compil.ErrorText);
                     }
-                    Clipboard.SetText("CompilerResults" + _uniSimbol + _errors);
+                    Clipboard.SetDataObject("CompilerResults" + _uniSimbol + _errors, true);
                 }
                 else
                 {
-                    Clipboard.SetText("CompilerResults"+_uniSimbol + "Success");
+                    Clipboard.SetDataObject("CompilerResults"+_uniSimbol + "Success", true);
                 }
             }
-            Application.Exit();
         }
     }
 }
