@@ -33,7 +33,7 @@ namespace ObtaNo
                 var files = Directory.GetFiles(referencingedAssemblies);
                 foreach (var file in files)
                 {
-                    if (file.Contains(".dll"))
+                    if (file.EndsWith(".dll"))
                     {
                         compilerParameters.ReferencedAssemblies.Add(file);
                     }
@@ -41,7 +41,7 @@ namespace ObtaNo
                 // An executable needs an entry point in the source.
                 compilerParameters.GenerateExecutable = true;
                 var compileResult = compiler.CompileAssemblyFromSource(compilerParameters, _resultText);
-                if (compileResult.Errors.Count > 0)
+                if (compileResult.Errors.HasErrors)
                 {
                     foreach (CompilerError compil in compileResult.Errors)
                     {

@@ -30,6 +30,7 @@ check() # name, clipboard before, clipboard expected after
 
 mkdir "$dir/empty" "$dir/lib"
 check success "class P { static void Main() { } }≡$dir/empty" 'CompilerResults^&*Success'
+check 'warning only' "class P { static void Main() { int x = 1; } }≡$dir/empty" 'CompilerResults^&*Success'
 
 check errors "class P { static void Main() {
 int x = \"a\";
@@ -39,6 +40,7 @@ CS0103^&*3^&*The name `y'"'"' does not exist in the current context'
 
 echo 'public class Lib { public static int Two() { return 2; } }' > "$dir/lib/Lib.cs"
 mcs -target:library -out:"$dir/lib/Lib.dll" "$dir/lib/Lib.cs"
+echo '<configuration/>' > "$dir/lib/Lib.dll.config"
 check 'referenced folder' "class P { static void Main() { Lib.Two(); } }≡$dir/lib" 'CompilerResults^&*Success'
 
 check 'empty clipboard' '' ''
