@@ -43,10 +43,10 @@ namespace ObtaNo
                 var compileResult = compiler.CompileAssemblyFromSource(compilerParameters, _resultText);
                 if (compileResult.Errors.HasErrors)
                 {
-                    foreach (CompilerError compil in compileResult.Errors)
+                    foreach (CompilerError error in compileResult.Errors)
                     {
                         // Each error adds a line: code, line number and message, separated by ^&*.
-                        _errors += string.Format("\n{0}{1}{2}{3}{4}", compil.ErrorNumber, _uniSimbol, compil.Line, _uniSimbol, compil.ErrorText);
+                        _errors += string.Format("\n{0}{1}{2}{3}{4}", error.ErrorNumber, _uniSimbol, error.Line, _uniSimbol, error.ErrorText);
                     }
                     Clipboard.SetDataObject("CompilerResults" + _uniSimbol + _errors, true);
                 }
